@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI; 
+
+public class dailyBonusObj_BM : MonoBehaviour {
+
+	public Image tick, thisImg;
+
+}

@@ -1,0 +1,50 @@
+using System;
+using UnityEngine.UI;
+using UnityEngine;
+
+
+using UnityEngine.SceneManagement;
+
+public class downloadlevelsscroll : MonoBehaviour {
+    public Texture[] aa;
+     public GameObject downloadbuttonsholder;
+
+    private GUITexture hitareaforbuttons;
+    private int count;
+    public static downloadlevelsscroll mee;
+    public float alphaa = 1f;
+    private int newCount = 1;
+
+    void Start()
+    {
+        mee = this;
+
+     }
+
+    public void setDownloadedItems()
+    {
+
+        // Unlike the created list, there is no length filter, so an empty pref still makes one
+        // tile with an empty name.
+        string[] text1 = PlayerPrefs.GetString("ulevels").Split(new[] { '_' });
+        print("user player pref=="+PlayerPrefs.GetString("ulevels"));
+
+        for (int i = 0; i < text1.Length; i++)
+        {
+       
+            GameObject clone;
+            // Each call makes new tiles without removing old ones, so opening the list twice
+            // doubles them.
+            clone = (GameObject)Instantiate(Resources.Load("Downloadlevelsicon"), new Vector3(0.01f + i / 5.3f, 0.01f, 1f), Quaternion.identity);
+            clone.name = "tile" + (i + 1);
+            clone.transform.parent = downloadbuttonsholder.transform;
+		clone.GetComponent<prevDonloaded>().levelName=text1[i];
+
+        }
+    }
+ 
+	// Update is called once per frame
+	void Update () {
+      
+	}
+}
