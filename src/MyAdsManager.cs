@@ -49,6 +49,7 @@ public class MyAdsManager : MonoBehaviour {
 
     void Start () {
 		TotalCoins = "TotalCashA";
+		IsDiscPurhcased = "IsDiscPurchased";
 		// AdsManager.Instance must already exist when this Start runs.
 		TextMsg_Discount = AdsManager.Instance.discountDescription; 
 	}

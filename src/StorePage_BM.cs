@@ -194,7 +194,7 @@ public class StorePage_BM : MonoBehaviour
 		bool isUnlocked = true;
 		// Returns true only when entries 0..Length-2 are all zero; the last entry is never
 		// checked.
-		int[] bikes = PlayerPrefManager.getIntArrayVal (PlayerPrefManager.bikesUnlocked, 0, 0);
+		int[] bikes = PlayerPrefManager.getIntArrayVal (PlayerPrefManager.bikesUnlocked, 1, 10);
 
 
 		for (int i = 1; i < bikes.Length; i++) {

@@ -16,7 +16,7 @@ public class UserLevels_BM : MonoBehaviour {
 
 	public GameObject userLevelsPop, createPop1, createPop2, downloadPop;
 	public Scrollbar scroll, scroll2;
-	public SlidercreatelvlControlHorizontal userCreatedLvlsScriptRef;
+	public createlevelsscroll userCreatedLvlsScriptRef;
 
 
 	private float val = 1000F;
@@ -90,14 +90,14 @@ public class UserLevels_BM : MonoBehaviour {
 	{
 		Close ();
 		createPop1.SetActive (true);
-		SlidercreatelvlControlHorizontal.mee.setCreatedItems();
+		createlevelsscroll.mee.setCreatedItems();
 	}
 
 	public void OpenDownloadedLevels ()
 	{
 		Close ();
 		downloadPop.SetActive (true);
-		SliderControlHorizontal.mee.setDownloadedItems();
+		downloadlevelsscroll.mee.setDownloadedItems();
 	}
 
 

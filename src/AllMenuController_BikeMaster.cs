@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AllMenuController_BikeMaster : MonoBehaviour
+{
+    public static int startwithPage;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DailyChallangePage_BM : MonoBehaviour
+{
+    public static bool isDailyChalLevelPlaying;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameEffectsControler : MonoBehaviour
+{
+    public static GameEffectsControler instance;
+    public GameObject[] EndParticleEffects;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

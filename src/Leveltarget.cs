@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Leveltarget : MonoBehaviour
+{
+    public static int roundedRestSeconds;
+    public static bool isreset;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Menu : MonoBehaviour
+{
+    public static int lvldistance;
+    public static bool Iscreatenew, islevelcomplete;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Motorcycle_Controller : MonoBehaviour
+{
+    public static int score;
+}

@@ -1,0 +1,4 @@
+public static class gameEnum
+{
+    public const string Earnedcash = "TotalCashA";
+}
