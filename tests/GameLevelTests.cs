@@ -27,5 +27,6 @@ public class GameLevelTests
         g.complete.NextLevel();
         Assert.Equal("LoadingScene", Application.loadedLevelName);
         Assert.Equal("MENU_BIKEMASTER", StaticVariables._SceneToLoad);
+        Assert.Empty(Scene.Thrown);
     }
 }

@@ -1,13 +1,23 @@
 // The tests' one scene-building helper: objects as a scene file would hold them, and the game scene.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 static class Scene
 {
+    // What the game's messages threw this test: the engine logs it and goes on, as Unity does.
+    public static readonly List<string> Thrown = new List<string>();
+
+    static Scene()
+    {
+        Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception) Thrown.Add(text); };
+    }
+
     // A new scene and the game's statics as a fresh start leaves them.
     public static void Reset()
     {
         Engine.Reset();
+        Thrown.Clear();
         Purchaser.AnswerPaid = false;
         SelectWorld_BM.selectedWorld = 1;
         LevelSelection_BikeMaster.SelectedLevel = 1;

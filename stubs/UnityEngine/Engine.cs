@@ -169,7 +169,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogError(e.InnerException);
+                Application.Report(e.InnerException, LogType.Exception);
             }
         }
 
@@ -186,7 +186,7 @@ namespace UnityEngine
                 }
                 catch (Exception ex)
                 {
-                    Debug.LogError(ex);
+                    Application.Report(ex, LogType.Exception);
                     break;
                 }
                 if (!more)
