@@ -46,7 +46,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None = 0, Space = 32 }
+    public enum KeyCode { Space = 32 }
 
     public struct Touch { }
 
