@@ -82,6 +82,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // Unloading the scene disables what is live, as Unity does.
+            foreach (GameObject g in objects.ToArray())
+                if (g.Live && g.transform.parent == null)
+                    g.Deactivate();
             foreach (GameObject g in objects)
             {
                 g.destroyed = true;
