@@ -135,15 +135,15 @@ public class UserLevelsTests
 		Assert.Contains("playlevelAnn|", log);
 	}
 
-	// Clicks: 0 close, 1 Download, 2 create, 3 next tabs, 4 previous tabs. State: popups menu, user, download,
-	// create; flag; tiles downloaded, created; Group1 x, Group2 x and alpha.
+	// Clicks: 0 close, 1 Download, 2 create, 3 next tabs, 4 previous tabs. State: popups up: menu, user, download,
+	// create; flag; tiles downloaded, created; Group1 x, Group2 x and alpha. The first three buttons are on the user popup.
 	[Theory]
 	[InlineData(true, "0", "1,0,0,0,0,0,0,0.13,1.19,0")]
 	[InlineData(true, "1", "0,0,1,0,0,1,0,0.13,1.19,0")]
 	[InlineData(true, "2", "0,0,0,1,0,0,1,0.13,1.19,0")]
 	[InlineData(true, "3", "0,1,0,0,1,0,0,-1,0.13,1")]
 	[InlineData(true, "34", "0,1,0,0,1,0,0,0.13,1.19,0")]
-	[InlineData(false, "012", "0,0,0,0,0,0,0,0.13,1.19,0")]
+	[InlineData(false, "0123", "0,0,0,0,0,0,0,0.13,1.19,0")]
 	public void OldMenuButtons(bool up, string clicks, string state)
 	{
 		var h = Scrolls();
@@ -153,19 +153,20 @@ public class UserLevelsTests
 		var gl = cam.AddComponent<GUILayer>();
 		var kran = cam.AddComponent<camControlKran>();
 		A<UserlvlBtns>("Btns");
+		var vm = A<Menu_Vallavex>("Menus");
+		GameObject[] p = { vm.menuPopup = O("M"), vm.userlvlPopup = O("U"), vm.downloadlvlPopup = O("D"), vm.createlvlPopup = O("C") };
+		foreach (var o in p)
+			o.transform.position = new Vector3(0, o == p[1] && up ? 0 : -1);
 		var names = new[] { "uselvlpopupclose", "Download", "create", "nextDownTabs", "prevDownTabs", "downTab1", "Group2" };
 		GUITexture g2 = null; // the last one made: Group2
 		for (int i = 0; i < 7; i++)
 		{
-			g2 = A<GUITexture>(names[i]);
-			g2.transform.position = new Vector3(i < 6 ? 0.1f * i : 1.19058f, 0.1f);
+			g2 = Scene.Add<GUITexture>(names[i], i < 3 ? p[1] : R);
+			g2.transform.localPosition = new Vector3(i < 6 ? 0.1f * i : 1.19058f, 0.1f);
 			g2.pixelInset = new Rect { width = 50, height = 50 };
 		}
 		var g1 = O("Group1").transform;
 		g1.position = new Vector3(0.1282493f, 0.5f);
-		GameObject[] p = { Menu_Vallavex.menuPopup = O("M", false), Menu_Vallavex.userlvlPopup = O("U", up),
-			Menu_Vallavex.downloadlvlPopup = O("D", false), Menu_Vallavex.createlvlPopup = O("C", false) };
-		Menu_Vallavex.InUserlvlActive = up;
 		Scene.Load(R);
 		Engine.Run(1f);
 		foreach (char c in clicks)
@@ -173,7 +174,7 @@ public class UserLevelsTests
 			Engine.MouseDown(new Vector3(128 * (c - '0') + 10, 80));
 			Engine.Run(1f);
 		}
-		var s = p.Select(o => o.activeSelf ? 1 : 0).Concat(new[] { Menu_Vallavex.InUserlvlActive ? 1 : 0 }).Concat(h.Reverse().Select(o => o.transform.Cast<Transform>().Count()));
+		var s = p.Select(o => o.transform.position.y > -.5f ? 1 : 0).Concat(new[] { Menu_Vallavex.InUserlvlActive ? 1 : 0 }).Concat(h.Reverse().Select(o => o.transform.Cast<Transform>().Count()));
 		Assert.Equal(state, string.Join(",", s) + "," + string.Join(",", new[] { g1.position.x, g2.transform.position.x, g2.color.a }.Select(v => v.ToString("0.##"))));
 		Assert.Same(gl, typeof(camControlKran).GetField("gl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kran));
 		Assert.Empty(Scene.Thrown);
