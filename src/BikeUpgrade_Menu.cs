@@ -16,7 +16,7 @@ public class BikeUpgrade_Menu : MonoBehaviour
         ShowOnly(pants, current_pantMenu);
     }
 
-    void ShowOnly(GameObject[] models, int number)
+    public static void ShowOnly(GameObject[] models, int number)
     {
         for (int i = 0; i < models.Length; i++)
             models[i].SetActive(i == number - 1);

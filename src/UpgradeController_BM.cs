@@ -171,7 +171,7 @@ public class UpgradeController_BM : MonoBehaviour
         else if (currentSelection == selections[1])
         {
             //jacket
-            bikeUpgradeRef.current_jacketMenu = 1;
+            bikeUpgradeRef.current_jacketMenu = numb;
         }
         else if (currentSelection == selections[2])
         {
@@ -181,7 +181,7 @@ public class UpgradeController_BM : MonoBehaviour
         else if (currentSelection == selections[3])
         {
             //Pants
-            bikeUpgradeRef.current_pantMenu = 1;
+            bikeUpgradeRef.current_pantMenu = numb;
         }
         else if (currentSelection == selections[4])
         {
@@ -293,7 +293,8 @@ public class UpgradeController_BM : MonoBehaviour
     public int ShowLastBike ()
     {
         Debug.Log("ShowLastBike");
-        itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        // The bikes' locks are read into a local, leaving the current category's in itemsLocksStatus.
+        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
        int _val = 0;
         int _lastIndex = 0;
        
@@ -317,9 +318,8 @@ public class UpgradeController_BM : MonoBehaviour
     //--- lock and unlock functions
     public void checkLokStatsAndShowPrices(int index)
     {
-        // Locks are always read from the bikes key here, even when another category is selected,
-        // while getLocksStatus reads the key for the current category.
-        itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        // Locks are read from the current category's key, as getLocksStatus reads them.
+        itemsLocksStatus = PlayerPrefManager.getIntArrayVal(getCurrentCategoryKey(), 1, 10);
 
         itemPriceTxt2.fontSize = 60;
         if (index == 1)
@@ -529,7 +529,7 @@ public class UpgradeController_BM : MonoBehaviour
         StoreManager.DeductCoins(priceDetailsList[currentCategoryIndex].price[currentItemSelectedIndex - 1]);
 
         itemsLocksStatus[currentItemSelectedIndex - 1] = 0;
-        PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
+        PlayerPrefManager.setIntArrayVal(getCurrentCategoryKey(), itemsLocksStatus);
 
         Debug.Log("  aft Val" + itemsLocksStatus[currentItemSelectedIndex - 1]);
 
@@ -563,7 +563,7 @@ public class UpgradeController_BM : MonoBehaviour
             if (j >= array_iwatchVideoCount[currentItemSelectedIndex - 1])
             {
                 itemsLocksStatus[currentItemSelectedIndex - 1] = 0;
-                PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
+                PlayerPrefManager.setIntArrayVal(getCurrentCategoryKey(), itemsLocksStatus);
 
                 checkLokStatsAndShowPrices(currentItemSelectedIndex);
 
@@ -588,7 +588,7 @@ public class UpgradeController_BM : MonoBehaviour
             PlayerPrefs.SetString("Shared", "Done");
 
             itemsLocksStatus[currentItemSelectedIndex - 1] = 0;
-            PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
+            PlayerPrefManager.setIntArrayVal(getCurrentCategoryKey(), itemsLocksStatus);
 
             checkLokStatsAndShowPrices(currentItemSelectedIndex);
             Debug.LogError("Share Success: " + itemsLocksStatus[currentItemSelectedIndex - 1] + " currentItemSelectedIndex" + currentItemSelectedIndex);
@@ -602,6 +602,7 @@ public class UpgradeController_BM : MonoBehaviour
 
     public void unlockAll_bikeyes()
     {
+        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
         PlayerPrefs.SetString(PlayerPrefManager.AllbikesDone, "true");
 
         // Slots 0 to 8 are unlocked, and the array is saved and the display refreshed on every
@@ -618,6 +619,7 @@ public class UpgradeController_BM : MonoBehaviour
     public void buy2ndBike()
     {
         BuyAlert.SetActive(false);
+        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
 
         // Slot 1 is item 2, the video-unlock bike, and it is unlocked here without any video
         // count.

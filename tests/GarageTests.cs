@@ -172,7 +172,7 @@ public class GarageTests : IDisposable
 	public void Unlock(int item, int coins, int videos, bool ok, string text)
 	{
 		Open(); StoreManager.AddCoins(coins); PlayerPrefs.SetInt("Bike_2", videos);
-		c.chooseItem(item); p.GotoLevel(); Run(0.4f);
+		c.SelectCategory("Bike"); c.chooseItem(item); p.GotoLevel(); Run(0.4f);
 		if (item == 3) True(Lock(2) == 1 && Log.Contains("Share: share requested"));
 		Run(0.2f);
 		bool buy = ok && item > 3;
@@ -209,7 +209,21 @@ public class GarageTests : IDisposable
 		if (how == 2) p.UnlockBikes();
 		True(Lock(8) == (all ? 0 : 1) && Lock(9) == 1 && Done == (all ? "true" : ""));
 		Equal(!all, On(sb.unlockBikesBtn));
-		if (how != 1) Equal(!all, On(p.objectsType2[2]));
+		Equal(!all, On(p.objectsType2[2]));
+	}
+
+	// Bike 4 bought: helmet 5 bought for 300 and ridden, helmet 4 still for sale, jersey and pants 4 shown.
+	[Fact]
+	public void CategoryKeepsItsLocks()
+	{
+		Open(4); StoreManager.AddCoins(300);
+		c.SelectCategory("Helmet"); c.chooseItem(5); p.GotoLevel(); p.GotoLevel();
+		True(Lock(3) == 0 && Lock(4) == 1 && StoreManager.GetCoins() == 0 && Application.loadedLevelName == "LoadingScene");
+		c.chooseItem(4);
+		Equal("250", c.itemPriceTxt2.text);
+		c.SelectCategory("Jersey"); c.chooseItem(4);
+		c.SelectCategory("Pants"); c.chooseItem(4);
+		True(On(m.jackets[3]) && On(m.pants[3]) && !On(m.jackets[0]) && !On(m.pants[0]));
 	}
 
 	[Fact]
