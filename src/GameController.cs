@@ -9,14 +9,17 @@ public class GameController : MonoBehaviour
     public GameObject unlockall;
     public LevelComplte_BikeMaster lvlCompleteScriptRef;
     public Levelfail levelFailRef;
+    public LevelfailWatchVideo watchVideoRef;
     public LevelsManager levelsManager;
 
     void Awake()
     {
         Instance = this;
-        isLevelCompleted = false;
+        isLevelCompleted = Levelfail.levelIsFailed = false;
         Menu_BikeMaster.keyCollectedNumber = 0;
-        levelsManager.instantiateLevels();
+        // The editor's test run has no LevelsManager: its level is the one being edited.
+        if (levelsManager)
+            levelsManager.instantiateLevels();
     }
 
     public static void NotifyLevelComplete(Vector3 position)
@@ -30,5 +33,19 @@ public class GameController : MonoBehaviour
             PlayerPrefManager.setIntVal(key, next);
         FirebaseAnalyticsHandler.TrackEvent(level, "won");
         Instance.lvlCompleteScriptRef.Open();
+    }
+
+    // A crash fails the level once: the watch-video offer, or the fail board once the video resume was used.
+    public static void NotifyLevelFail()
+    {
+        if (isLevelCompleted || Levelfail.levelIsFailed)
+            return;
+        Levelfail.levelIsFailed = true;
+        totalFails++;
+        FirebaseAnalyticsHandler.TrackEvent(LevelSelection_BikeMaster.SelectedLevel, "lost");
+        if (Menu_BikeMaster.watchVideoBtnClicked)
+            Instance.levelFailRef.gameObject.SetActive(true);
+        else
+            Instance.watchVideoRef.gameObject.SetActive(true);
     }
 }

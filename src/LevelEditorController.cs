@@ -62,7 +62,7 @@ public class LevelEditorController : MonoBehaviour
         // events.
         levelFailEvent += levelFailed;
         levelCompleteEvent += levelCompleted;
-        isLevelCompleted = false;
+        isLevelCompleted = Levelfail.levelIsFailed = false;
 
     }
 
@@ -121,6 +121,9 @@ public class LevelEditorController : MonoBehaviour
 
     public static void NotifyLevelFail()
     {
+        if (isLevelCompleted || Levelfail.levelIsFailed)
+            return;
+        Levelfail.levelIsFailed = true;
         Debug.Log("Notifying level fail.. in level editor " + Application.loadedLevelName);
         // Throws if no controller is enabled, because the event then has no subscribers.
         levelFailEvent();

@@ -20,7 +20,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
     public Image title;
     public Sprite[] titleImgs;
-    public static int SelectedLevel = 0;
+    public static int SelectedLevel = 1;
     public static LevelSelection_BikeMaster mee;
     public GameObject[] Mypoints;
     public GameObject myCamera,MyBike;

@@ -23,6 +23,8 @@ public class LevelsManager : MonoBehaviour
 
     void Start()
     {
+        if (MyAdsManager.myScript)
+            MyAdsManager.myScript.IngameAd(LevelSelection_BikeMaster.SelectedLevel);
         
         if (Menu_BikeMaster.IsMultiPlayer)
         {

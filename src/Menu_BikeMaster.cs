@@ -30,6 +30,8 @@ public class Menu_BikeMaster : MonoBehaviour
         menuPage.SetActive(true);
         menuSet.SetActive(true);
         iAmIn = "menu";
+        if (MyAdsManager.myScript)
+            MyAdsManager.myScript.MenuAd(LevelSelection_BikeMaster.SelectedLevel);
     }
 
     public void CheckRateButton()

@@ -24,6 +24,8 @@ public class StoreButtonHandler : MonoBehaviour
 
     public void UnlockLevels()
     {
+        if (LevelSelection_BikeMaster.mee)
+            LevelSelection_BikeMaster.mee.unlockalllevels();
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 15);
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 15);
         CheckUnlock();
@@ -31,6 +33,8 @@ public class StoreButtonHandler : MonoBehaviour
 
     public void UnlockBikes()
     {
+        if (UpgradePage_BikeMaster.instance)
+            UpgradePage_BikeMaster.instance.UnlockBikes();
         // Slots 0..8 are set to 0 (unlocked), as the store page does.
         int[] bikes = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
         for (int i = 0; i < 9; i++)

@@ -10,6 +10,8 @@ public class Tutorialhelp : MonoBehaviour
     void Awake()
     {
         Obj = this;
+        HelpMode = true;
+        Helpcount = 0;
     }
 
     public void Nexthelp()

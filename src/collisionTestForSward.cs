@@ -25,6 +25,10 @@ public class collisionTestForSward : MonoBehaviour {
 			// The rider is switched to physics before the body goes 3D.
 			RBike.obj.ConvertAnimToPhyChar();
 			RBike.obj.ConvertBodyTo3D();
+			if (LevelEditorController.instance)
+				LevelEditorController.NotifyLevelFail();
+			else
+				GameController.NotifyLevelFail();
 		}
 	}
 	

@@ -31,8 +31,11 @@ public class EditorTests
 		StaticVariables._SceneToLoad = log = "";
 	}
 
+	// The test run's scene: its own finish, no LevelsManager.
 	static LevelEditorController Editor(Game g)
 	{
+		g.controller.levelsManager = null;
+		Add<LevelFinishTrigger>("Finish", g.root).isEditor = true;
 		var c = Add<LevelEditorController>("Editor", g.root);
 		c.lvlCompleteScriptRef = g.complete;
 		c.pauseScriptRef = Obj("Pause", g.root, false).AddComponent<Pause_BikeMaster>();
@@ -42,7 +45,6 @@ public class EditorTests
 		for (int i = 0; i < 3; i++)
 			AddResource("E" + i, fx.EndParticleEffects[i] = Obj("E" + i));
 		Load(g.root);
-		g.Finish.isEditor = true;
 		return c;
 	}
 
@@ -54,7 +56,6 @@ public class EditorTests
 		var h = Add<Tutorialhelp>("Help", g.root);
 		h.steps = new[] { Obj("S0", g.root), Obj("S1", g.root, false) };
 		var c = Editor(g);
-		Tutorialhelp.HelpMode = true;
 		g.bike.SetActive(false);
 		g.Finish.SendMessage(T, g.bikeBody);
 		Equal(1, Tutorialhelp.Helpcount);
@@ -93,7 +94,8 @@ public class EditorTests
 	{
 		Reset();
 		var c = Editor(BuildGame());
-		NotifyLevelFail();
+		NotifyLevelFail(); NotifyLevelFail();
+		Equal(1, log.Split("-- level failed").Length - 1);
 		c.SendMessage(P, true);
 		True(c.pauseScriptRef.gameObject.activeSelf && Time.timeScale == 0);
 		c.ShowPublish("AB12");
@@ -103,6 +105,7 @@ public class EditorTests
 		c.Continue_UserLevel();
 		Equal(2, AllMenuController_BikeMaster.startwithPage);
 		c.gameObject.SetActive(false);
+		Levelfail.levelIsFailed = false;
 		Throws<System.NullReferenceException>(NotifyLevelFail);
 	}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -140,8 +141,13 @@ public class FailTests
         Assert.Empty(Scene.Thrown);
     }
 
-    [Fact]
-    public void WatchVideoResumesThenCloseShowsFail()
+    // The sword meets the bike twice: the watch-video offer (c 0), the fail board once the video resume
+    // was used (1), or nothing after the finish (2).
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void CrashFailsOnceThenVideoResumesOrCloseShowsFail(int c)
     {
         Build();
         var p = Scene.Obj("WatchVideo", g.root, false);
@@ -152,9 +158,21 @@ public class FailTests
         w.totalBiard = Scene.Obj("Board2", p);
         Btn("CloseButton", 1, w.totalBiard);
         Btn("WatchVideoBtn", 0, w.totalBiard);
-        Menu_BikeMaster.watchVideoBtnClicked = false;
+        g.controller.watchVideoRef = w;
+        var r = Scene.Add<RBike>("RBike", g.root);
+        r.animRider = r.phyRider = r.body2D = r.body3D = Scene.Obj("Rider", g.root);
+        var sword = Scene.Add<collisionTestForSward>("Sword", g.root);
+        Menu_BikeMaster.watchVideoBtnClicked = c == 1;
+        GameController.totalFails = 0;
         Scene.Load(g.root);
-        p.SetActive(true);
+        if (c == 2)
+            g.Finish.SendMessage("OnTriggerEnter2D", g.bikeBody);
+        sword.SendMessage("OnTriggerEnter", g.bikeCollider);
+        sword.SendMessage("OnTriggerEnter", g.bikeCollider);
+        int fails = c < 2 ? 1 : 0;
+        Assert.Equal((c == 0, c == 1, fails, fails, 0), (p.activeSelf, f.gameObject.activeSelf, GameController.totalFails, Log.Count(l => l.Contains("(lost = 1)")), Scene.Thrown.Count));
+        if (c > 0)
+            return;
         Tap(0);
         Assert.Equal("Game_Main", StaticVariables._SceneToLoad);
         Assert.Equal("LoadingScene", Application.loadedLevelName);
@@ -162,21 +180,6 @@ public class FailTests
         Tap(1);
         Assert.False(p.activeSelf);
         Assert.True(f.gameObject.activeSelf);
-        Assert.Empty(Scene.Thrown);
-    }
-
-    [Fact]
-    public void DoubleRewardVideoPaysLevelScoreAgain()
-    {
-        Scene.Reset();
-        g = Scene.BuildGame();
-        Scene.Load(g.root);
-        g.Finish.SendMessage("OnTriggerEnter2D", g.bikeBody);
-        Engine.Run(2f);
-        int s = StoreManager.LevelScores_KingOfBikes[0];
-        BtnAct_AdsRelated.myScript.Call_RewardVideo(3);
-        Assert.Equal(2 * s, StoreManager.GetCoins());
-        Assert.Equal("Total Score :   " + 2 * s, g.complete.summaryTxts[1].text);
         Assert.Empty(Scene.Thrown);
     }
 

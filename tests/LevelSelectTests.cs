@@ -47,7 +47,7 @@ public class LevelSelectTests
 		cam = Scene.Obj("C", r); cam.transform.position = C0;
 		var bike = Scene.Obj("B", r); bike.transform.position = Vector3.right;
 		s = Scene.Add<LS>("L", r);
-		s.myCamera = cam; s.MyBike = bike; s.menuScriptRef = m;
+		s.myCamera = cam; s.MyBike = bike; s.menuScriptRef = m; w.levelSelectionRef = s;
 		s.rateScriptRef = F(Scene.Add<RateUs_BM>("R", r), false);
 		F(s, true, 7).Mypoints[6].transform.position = P6;
 		foreach (var o in s.objs) o.SetActive(false);
@@ -122,6 +122,7 @@ public class LevelSelectTests
 		All(c.lvlButtons, b => Equal(1f, b.skin.color.a));
 	}
 
+	// The page open, the store closed.
 	[Theory, InlineData(false, 2), InlineData(true, 30)]
 	public void StoreBuysProduct0(bool paid, int n)
 	{
@@ -129,6 +130,21 @@ public class LevelSelectTests
 		Purchaser.AnswerPaid = paid;
 		s.StoreLevlsunlock();
 		Equal(n, W);
+		Equal(paid, !s.objectsType1[2].activeSelf && c.lvlButtons.All(b => b.isLock == 0));
+	}
+
+	// 1 level select (as NextLevel asks), 2 the user levels hub, else the menu.
+	[Theory, InlineData(0), InlineData(1), InlineData(2)]
+	public void MenuSceneStartsOnPage(int page)
+	{
+		Build();
+		var a = Scene.Add<AllMenuController_BikeMaster>("A", r);
+		a.menuScriptRef = m; a.lvlSelectionScriptRef = s; a.userLevelsScriptRef = F(Scene.Add<UserLevels_BM>("U", r), false);
+		AllMenuController_BikeMaster.startwithPage = page;
+		Scene.Load(r);
+		Equal(new[] { page == 0, page == 1, page == 2 }, new[] { m.menuPage, s.objs[0], a.userLevelsScriptRef.userLevelsPop }.Select(o => o.activeSelf));
+		Equal(0, AllMenuController_BikeMaster.startwithPage);
+		Empty(Scene.Thrown);
 	}
 
 	[Fact]
@@ -151,12 +167,15 @@ public class LevelSelectTests
 		Empty(Scene.Thrown);
 	}
 
-	[Theory, InlineData(1, 3), InlineData(2, 5)]
+	// Drawn for world 1, then the world chosen on the world page.
+	[Theory, InlineData(1, 3), InlineData(2, 5), InlineData(3, 3)]
 	public void ButtonsLockAboveUnlocked(int wo, int n)
 	{
-		Build();
-		SelectWorld_BM.selectedWorld = wo; Save(3, 5);
+		Build(); Save(3, 5);
 		Scene.Load(r); Run(1);
+		Menu_BikeMaster.IsMultiPlayer = wo < 3;
+		w.Open(); w.SelectWorld(wo); Frame();
+		True(SelectWorld_BM.selectedWorld == wo && Menu_BikeMaster.IsMultiPlayer == wo > 2 && !w.worldPage.activeSelf && s.objs[0].activeSelf);
 		var b = c.lvlButtons;
 		for (int i = 0; i < 15; i++)
 		{

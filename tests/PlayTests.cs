@@ -47,7 +47,14 @@ public class PlayTests : System.IDisposable
 		P.setIntVal(key, before);
 		M.keyCollectedNumber = 2;
 		GameController.isLevelCompleted = true;
+		var u = g.upgrade; // the garage's pick: bike 3, helmet 2
+		u.bikes = new[] { Scene.Obj("B1", g.bike), Scene.Obj("B2", g.bike), Scene.Obj("B3", g.bike) };
+		u.helmets = new[] { Scene.Obj("H1", g.bike), Scene.Obj("H2", g.bike) };
+		BikeUpgrade.current_bike = 3; BikeUpgrade.current_helmet = 2;
+		Application.platform = RuntimePlatform.Android;
 		Scene.Load(g.root);
+		Assert.Equal(new[] { false, false, true, false, true }, u.bikes.Concat(u.helmets).Select(o => o.activeSelf));
+		Assert.Contains($"Ads: reached InGame at level {n}", Log);
 		Assert.False(GameController.isLevelCompleted || M.keyCollectedNumber > 0 || !GameObject.Find("Want(Clone)"));
 		Assert.Equal(new[] { w != 2, w == 2 }, g.levels.Level_obj.Select(o => o.activeSelf));
 		Assert.Equal((day ? "Day" : "Night", w > 2 ? 30 + w : 0f), (RenderSettings.skybox.name, BikeUpgrade.Instance.distance));
@@ -133,10 +140,14 @@ public class PlayTests : System.IDisposable
 		var b = Scene.Add<RBike>("RBike", root);
 		var parts = new[] { b.phyRider = Scene.Obj("Phy", root, false), b.animRider = Scene.Obj("Anim", root), b.body2D = Scene.Obj("B2", root), b.body3D = Scene.Obj("B3", root, false) };
 		var sw = Scene.Add<collisionTestForSward>("Sword", root);
+		Scene.Add<LevelEditorController>("Editor", root); // the editor's test run: a crash fails it, once
+		Levelfail.levelIsFailed = true; // left by an earlier run
 		Scene.Load(root);
 		var col = Col(name, tag, layer);
 		k.SendMessage("OnTriggerEnter", col);
 		sw.SendMessage("OnTriggerEnter", col);
+		sw.SendMessage("OnTriggerEnter", col);
+		Assert.Equal(hit ? 1 : 0, Log.Count(l => l == "-- level failed"));
 		Assert.Equal((key ? 1 : 0, !key, key, key), (M.keyCollectedNumber, k.gameObject.activeSelf, snd.isPlaying && snd.clip.name == "Clip5", GameObject.Find("Fx(Clone)") != null));
 		Assert.Equal(new[] { hit, !hit, !hit, hit }, parts.Select(o => o.activeSelf));
 	}

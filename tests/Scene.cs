@@ -89,6 +89,7 @@ static class Scene
         public LevelFail_BikeMaster fail;
         public AdsManager ads;
         public SoundManager sound;
+        public BikeUpgrade upgrade;
 
         public LevelFinishTrigger Finish { get { return Object.FindObjectOfType<LevelFinishTrigger>(); } }
     }
@@ -114,7 +115,7 @@ static class Scene
         g.bike = Obj("Bike", g.root);
         g.bikeCollider = Add<Collider>("3DBikeCol", g.bike);
         g.bikeBody = Add<BoxCollider2D>("BikeCollisionBody", g.bike);
-        Add<BikeUpgrade>("BikeUpgrade", g.root).Bike = g.bike;
+        (g.upgrade = Add<BikeUpgrade>("BikeUpgrade", g.root)).Bike = g.bike;
 
         GameObject panel = Obj("LevelComplete", g.root, false);
         g.complete = panel.AddComponent<LevelComplte_BikeMaster>();

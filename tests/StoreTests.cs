@@ -143,7 +143,8 @@ public class StoreTests
 		foreach (bool android in new[] { false, true })
 		{
 			Build(android); ads.levelCompleteAdDelay = 2; ads.levelFailAdDelay = 1.5f;
-			new Action<int>[] { My.MenuAd, My.IngameAd, My.LevelCompAd, My.LevelFailAd }[page](7);
+			LevelSelection_BikeMaster.SelectedLevel = 7;
+			new Action<int>[] { l => menu.Open(0), My.IngameAd, My.LevelCompAd, My.LevelFailAd }[page](7);
 			string m = "reached " + (ReachedPage)page + " at level 7";
 			Run(Math.Max(wait - 0.1f, 0));
 			Equal(android && wait == 0, Has(m));
