@@ -31,7 +31,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
         StoreButtonHandler.instance.CheckUnlock();
     }
 
-    void OnDisbale()
+    void OnDisable()
     {
         LevelSelection_BikeMaster.mee = null;
     }

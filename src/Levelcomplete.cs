@@ -27,7 +27,7 @@ public class Levelcomplete : MonoBehaviour
     bool TermsAccepted = true;
     Font Textfont;
     float timebonus;
-    float cashtoassign;
+    int cashtoassign;
     static  GameObject publishpopup =null;
     static GUIText publishtext;
     GameObject Confirmationpopup;
@@ -254,7 +254,7 @@ public class Levelcomplete : MonoBehaviour
         {
             iTween.MoveTo(publishpopup.gameObject, iTween.Hash("y", -.5, "time", .5f, "delay", 0, "easetype", iTween.EaseType.easeOutExpo));
             iTween.MoveTo(publishtext.gameObject, iTween.Hash("y", -.5, "time", .5f, "delay", 0, "easetype", iTween.EaseType.easeOutExpo));
-            Leveleditretry();
+            Leveleditreplay();
             hidebutton = false;
             BodyTriggerCs.Islevelcompleted = false;
             i = 0;

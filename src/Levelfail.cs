@@ -25,9 +25,8 @@ public class Levelfail : MonoBehaviour
         Bg.SetActive(false);
         iTween.MoveTo(totalBiard.gameObject, iTween.Hash("y", 0f, "time", .5, "delay", 0, "easetype", iTween.EaseType.linear, "islocal", true));
         Invoke("Enablebg", .5f);
-        // Adds a new AudioSource each time the screen is enabled, so repeated enables pile up
-        // sources.
-        gameObject.AddComponent<AudioSource>();
+        if (!GetComponent<AudioSource>())
+            gameObject.AddComponent<AudioSource>();
         GetComponent<AudioSource>().Play();
         pauseBtn.SetActive(false);
 

@@ -28,7 +28,8 @@ public class LevelfailWatchVideo : MonoBehaviour
         // appearing.
         iTween.MoveTo(totalBiard.gameObject, iTween.Hash("y", 0f, "time", .5, "delay", 0.5, "easetype", iTween.EaseType.linear, "islocal", true));
         Invoke("Enablebg", .5f);
-        gameObject.AddComponent<AudioSource>();
+        if (!GetComponent<AudioSource>())
+            gameObject.AddComponent<AudioSource>();
         GetComponent<AudioSource>().Play();
         pauseBtn.SetActive(false);
 

@@ -24,8 +24,7 @@ public class SmoothFollow2 : MonoBehaviour {
     transform.position = Vector3.Lerp (transform.position, wantedPosition, Time.deltaTime * damping);
 
     if (smoothRotation) {
-		// Rotation uses Vector3.right as the up hint, so the camera rolls relative to world X.
-		Quaternion wantedRotation = Quaternion.LookRotation (target.position - transform.position, Vector3.right);
+		Quaternion wantedRotation = Quaternion.LookRotation (target.position - transform.position, Vector3.up);
 		transform.rotation = Quaternion.Slerp (transform.rotation, wantedRotation, Time.deltaTime * rotationDamping);
 	}
 		else transform.LookAt (target, target.up);

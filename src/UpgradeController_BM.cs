@@ -278,9 +278,7 @@ public class UpgradeController_BM : MonoBehaviour
         currentItem = Mathf.Clamp(currentItem, 1, typeButtons.Length);
         nxtBtn.SetActive(true);
         PrevBtn.SetActive(true);
-        // Next is hidden one step before the last button, so the final type button can only be
-        // reached by tapping it directly.
-        if (currentItem >= typeButtons.Length - 1)
+        if (currentItem >= typeButtons.Length)
         {
             nxtBtn.SetActive(false);
         }
@@ -467,7 +465,7 @@ public class UpgradeController_BM : MonoBehaviour
     public bool  isItemLocked()
     {
         bool islocked = true;
-        Debug.Log("iItemUnlocked:   itemsLocksStatus value: " + itemsLocksStatus[currentItemSelectedIndex - 1] + " currentItemSelectedIndex: " + currentItemSelectedIndex);
+        Debug.Log("iItemUnlocked:   itemsLocksStatus value: " + (currentItemSelectedIndex > 0 ? itemsLocksStatus[currentItemSelectedIndex - 1] : 0) + " currentItemSelectedIndex: " + currentItemSelectedIndex);
 
         // Index 0 and index 1 always count as unlocked whatever the stored array says. Any other
         // index is unlocked only when its lock value is 0, where 0 means unlocked and 1 means

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -47,13 +48,15 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
 
 		foreach (GameObject t in objectsType1) {
 			// Stopping first keeps a tween left over from an earlier enable from fighting the new
-			// MoveFrom.
+			// MoveFrom, and the panel goes back to its resting place before it slides in again.
 			iTween.Stop (t);
+			t.transform.position = RestPosition (t);
 			iTween.MoveFrom (t, iTween.Hash ("y", t.transform.position.y + val, "time", 1.5f, "delay", 0f));
 		}
 
 		foreach (GameObject t in objectsType2) {
 			iTween.Stop (t);
+			t.transform.position = RestPosition (t);
 			iTween.MoveFrom (t, iTween.Hash ("y", t.transform.position.y - val, "time", 1.5f, "delay", 0f));
 		}
 
@@ -75,6 +78,16 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
     }
 
 	void OnDisable () {
+	}
+
+	// A panel's resting place, kept from the first open, before any entry tween has moved it.
+	Dictionary<GameObject, Vector3> restPositions = new Dictionary<GameObject, Vector3> ();
+
+	Vector3 RestPosition (GameObject t)
+	{
+		if (!restPositions.ContainsKey (t))
+			restPositions [t] = t.transform.position;
+		return restPositions [t];
 	}
 
 

@@ -24,9 +24,8 @@ public class downloadlevelsscroll : MonoBehaviour {
     public void setDownloadedItems()
     {
 
-        // Unlike the created list, there is no length filter, so an empty pref still makes one
-        // tile with an empty name.
-        string[] text1 = PlayerPrefs.GetString("ulevels").Split(new[] { '_' });
+        // Empty entries are dropped, so an empty pref makes no tile.
+        string[] text1 = PlayerPrefs.GetString("ulevels").Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
         print("user player pref=="+PlayerPrefs.GetString("ulevels"));
 
         for (int i = 0; i < text1.Length; i++)

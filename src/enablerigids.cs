@@ -37,9 +37,9 @@ public class enablerigids : MonoBehaviour {
         t.gameObject.GetComponent<Rigidbody>().mass = 0.1f;
         t.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
         t.gameObject.GetComponent<Collider>().enabled=true;
-        // Force 50 from Vector3.back with a radius of 1000 reaches every piece, and the upward
+        // Force 50 from the blast object with a radius of 1000 reaches every piece, and the upward
         // modifier is 10000.
-        t.gameObject.GetComponent<Rigidbody>().AddExplosionForce(50f,Vector3.back, 1000f, 10000f);
+        t.gameObject.GetComponent<Rigidbody>().AddExplosionForce(50f,blastobj.position, 1000f, 10000f);
 
     }
  

@@ -227,12 +227,12 @@ public class EditorTests
 		var lc = End(30, 1);
 		Tap(b);
 		Run(1);
-		bool back = b == "Next" || b == "Replay";
+		bool re = b == "Replay", back = re || b == "Next";
 		Equal(scene, Application.loadedLevelName);
 		Equal(i, Val("i"));
 		Equal(b == "Createnew", Menu.Iscreatenew && !Menu.islevelcomplete);
 		Equal(b == "Terms" || b == "Createnew", BodyTriggerCs.Islevelcompleted && BodyTriggerCs.EditorlevelComplete);
-		Equal(back, !lc.GetComponent<Levelcomplete>() && !MainView.nowinTestMode && Tex("Ctl").enabled && !Tex("Home").enabled
+		Equal(back, !lc.GetComponent<Levelcomplete>() && MainView.nowinTestMode == re && Tex("Ctl").enabled && Tex("Home").enabled == re
 			&& Pos("publishsuccses").y == -.5f);
 		Equal(b == "Terms", log.Contains("terms.html"));
 	}

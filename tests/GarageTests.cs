@@ -71,7 +71,8 @@ public class GarageTests : IDisposable
 	[Fact]
 	public void OpenAndLeave()
 	{
-		Open(); Run(2f);
+		Open(0, false); var y = p.objectsType1[0].transform.position;
+		p.Open(); Run(2.1f);
 		Equal(p.Mypoints_Upgrade[9].transform.position, cam.transform.position);
 		True(On(p.gameObject) && On(p.set2) && On(p.menuScriptRef.menuSet) && !On(p.set1));
 		True(On(m.bikes[0]) && On(m.pants[0]) && !On(m.bikes[1]) && BikeUpgrade.current_pant == 1);
@@ -81,6 +82,8 @@ public class GarageTests : IDisposable
 		Equal(p.lvlSelctionScript.Mypoints[6].transform.position, cam.transform.position);
 		p.Open();
 		Equal(2, UpgradePage_BikeMaster.bikeUpgradeVisits);
+		Run(.5f); p.Close(); p.Open(); Run(2f);
+		Equal(y, p.objectsType1[0].transform.position);
 	}
 
 	[Fact]
@@ -141,7 +144,7 @@ public class GarageTests : IDisposable
 
 	[Theory]
 	[InlineData(0, true, 2, true, true)]
-	[InlineData(8, true, 9, false, true)]
+	[InlineData(8, true, 9, true, true)]
 	[InlineData(2, false, 1, true, false)]
 	public void Step(int n, bool next, int item, bool nx, bool pv)
 	{

@@ -160,7 +160,7 @@ public class PlayTests : System.IDisposable
 		var body = Scene.Add<BoxCollider2D>("Crate", root);
 		body.gameObject.AddComponent<destroyThisFalling>();
 		var e = Scene.Add<enablerigids>("Mine", root);
-		e.blastobj = Scene.Obj("Pieces", root).transform;
+		(e.blastobj = Scene.Obj("Pieces", root).transform).position = Vector3.forward * 2;
 		var p = Scene.Add<Collider>("Piece", e.blastobj.gameObject);
 		Engine.AddResource("Boom", (e.blasteffect = Scene.Obj("Boom").transform).gameObject);
 		var c = Scene.Add<Rigidbody>("Cube", root);
@@ -187,12 +187,12 @@ public class PlayTests : System.IDisposable
 			Assert.Equal((Vector3.one, Vector3.zero), (c.transform.position, c.velocity));
 			if (t > 1) continue;
 			var r = p.GetComponent<Rigidbody>();
-			Assert.True(r.mass == 0.1f && r.velocity.z > 0 && GameObject.Find("Boom(Clone)"));
+			Assert.True(r.mass == 0.1f && r.velocity.z < 0 && GameObject.Find("Boom(Clone)"));
 			Engine.Run(0.8f);
 			Assert.True(body.isTrigger == b && body.gameObject);
 			Engine.Run(0.2f);
 			Assert.True(b != body.gameObject && !GameObject.Find("Boom(Clone)"));
 		}
-		Assert.True((cam.transform.position - (b ? new Vector3(3, 3, 0) : new Vector3(0, 3, -3))).magnitude < 0.01f);
+		Assert.True((cam.transform.position - (b ? new Vector3(3, 3, 0) : new Vector3(0, 3, -3))).magnitude < 0.01f && cam.transform.up.y > .5f);
 	}
 }

@@ -98,7 +98,7 @@ public class UserLevelsTests
 	[Theory]
 	[InlineData(0, "lvlA_ab_lvlC", "tile1=lvlA@0.01,tile3=lvlC@0.39")]
 	[InlineData(1, "d1_d2", "tile1=d1@0.01,tile2=d2@0.2")]
-	[InlineData(1, "", "tile1=@0.01")]
+	[InlineData(1, "", "")]
 	public void ListTiles(int list, string saved, string tiles)
 	{
 		var h = Scrolls();
