@@ -36,7 +36,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
         StaticVariables.eGameState = InGameState.LevelComplete;
 
         objectsType2[5].GetComponent<Text>().text = string.Empty;
-        float mayFailed = 0.5f;
+        float delay = 0.5f;
 
         foreach (GameObject obj in objectsType1)
         {
@@ -47,17 +47,17 @@ public class LevelComplte_BikeMaster : MonoBehaviour
         {
             // Each element starts 0.2s after the previous one, so with six elements the last
             // begins at 0.5 + 5 × 0.2 = 1.5s.
-            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 1f, "delay", mayFailed));
-            mayFailed += 0.2f;
+            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 1f, "delay", delay));
+            delay += 0.2f;
         }
 
         // Reset so the third group staggers from 0.2s; the value left after this loop is the delay
         // used for Anim2.
-        mayFailed = 0.2f;
+        delay = 0.2f;
         foreach (GameObject obj in objectsType3)
         {
-            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 0.3f, "delay", mayFailed, "easeType", iTween.EaseType.easeInOutBack));
-            mayFailed += 0.1f;
+            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 0.3f, "delay", delay, "easeType", iTween.EaseType.easeInOutBack));
+            delay += 0.1f;
         }
         foreach (GameObject obj in objectsType4)
         {
@@ -74,7 +74,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 
         // With n items in objectsType3 this fires at 0.2 + 0.1 × n seconds, e.g. 0.5s for three
         // items.
-        Invoke("Anim2", mayFailed);
+        Invoke("Anim2", delay);
 
         GameController.savepoint = Vector3.one;
 
@@ -270,16 +270,16 @@ public class LevelComplte_BikeMaster : MonoBehaviour
     /// </summary>
     bool ShowRateCheck(int _current)
     {
-        bool bTemp = false;
+        bool isListed = false;
 
         for (int i = 0; i < AdsManager.Instance.rateLevels.Count; i++)
         {
             if (AdsManager.Instance.rateLevels[i] == _current)
             {
-                bTemp = true;
+                isListed = true;
             }
         }
-        return bTemp;
+        return isListed;
     }
 
     /// <summary>
@@ -287,16 +287,16 @@ public class LevelComplte_BikeMaster : MonoBehaviour
     /// </summary>
     bool ShowShareCheck(int _current)
     {
-        bool bTemp = false;
+        bool isListed = false;
 
         for (int i = 0; i < AdsManager.Instance.shareLevels.Count; i++)
         {
             if (AdsManager.Instance.shareLevels[i] == _current)
             {
-                bTemp = true;
+                isListed = true;
             }
         }
-        return bTemp;
+        return isListed;
     }
 
     /// <summary>

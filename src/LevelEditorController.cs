@@ -45,7 +45,7 @@ public class LevelEditorController : MonoBehaviour
     /// <summary>
     /// X offsets for the celebration particles; only the first three are read.
     /// </summary>
-    private float[] zpos = { 3, 1.5f, 0 ,3,1.5f,0};
+    private float[] effectOffsets = { 3, 1.5f, 0 ,3,1.5f,0};
     void Start()
     {
         instance = this;
@@ -116,7 +116,7 @@ public class LevelEditorController : MonoBehaviour
     void StopCamera()
     {
         // isLevelCompleted also blocks the finish trigger and the pause menu from firing again.
-        isLevelCompleted = true; ;
+        isLevelCompleted = true;
     }
 
     public static void NotifyLevelFail()
@@ -140,9 +140,9 @@ public class LevelEditorController : MonoBehaviour
         int i = 0;
         while (i < 3)
         {
-            GameObject eff = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
+            GameObject effect = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
             // Spawns effects 0.5s apart at 3, 1.5 and 0 units left of the finish point.
-            eff.transform.position = lcEffectsPos - new Vector3(zpos[i], 0, 0);
+            effect.transform.position = lcEffectsPos - new Vector3(effectOffsets[i], 0, 0);
             yield return new WaitForSeconds(0.5f);
             i++;
         }

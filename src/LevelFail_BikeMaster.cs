@@ -29,12 +29,12 @@ public class LevelFail_BikeMaster : MonoBehaviour
             iTween.MoveFrom(obj, iTween.Hash("x", obj.transform.position.x - val, "time", 0.5f, "delay", 0f));
         }
 
-        float mayFailed = 0.5f;
+        float delay = 0.5f;
         foreach (GameObject obj in objectsType2)
         {
             // The scale-in is staggered by 0.2s per element, starting at 0.5s.
-            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 1.0f, "delay", mayFailed));
-            mayFailed += 0.2f;
+            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 1.0f, "delay", delay));
+            delay += 0.2f;
         }
         textToShow.text = failText[Random.Range(0, failText.Length)];
     }

@@ -17,7 +17,7 @@ public class LevelSObject: MonoBehaviour
 
     Vector3 orgPos;
     bool canCheck;
-    Color col1, col2;
+    Color unlockedColor, lockedColor;
     void Start()
     {
         
@@ -25,10 +25,10 @@ public class LevelSObject: MonoBehaviour
         // Focus checks start after 0.5s, before which SelectedLevel is not changed.
         Invoke("ActiveChecking", 0.5f);
         UpdateSprite();
-        col1 = skin.color;
-        col1.a = 1;
-        col2 = skin.color;
-        col2.a = 0.3f;
+        unlockedColor = skin.color;
+        unlockedColor.a = 1;
+        lockedColor = skin.color;
+        lockedColor.a = 0.3f;
        
         star1.gameObject.SetActive(false);
         star2.gameObject.SetActive(false);
@@ -93,14 +93,13 @@ public class LevelSObject: MonoBehaviour
 
         // Locked buttons are drawn at 0.3 alpha.
         if (isLock == 1)
-            skin.color = col2;
+            skin.color = lockedColor;
         else
-            skin.color = col1;
+            skin.color = unlockedColor;
     }
 
     int checkFocusedBtn()
     {
-        int dist = Mathf.RoundToInt(Vector3.Distance(this.transform.position, objToCheck.position));
-        return dist;
+        return Mathf.RoundToInt(Vector3.Distance(this.transform.position, objToCheck.position));
     }
 }

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class SliderControllerNew : MonoBehaviour {
 	public static SliderControllerNew Mee;
-	Vector3 orignalPos;
+	Vector3 originalPos;
 	public bool isReady;
 	public GameObject Slider;
-	float ydiff;
+	float xdiff;
 	float initx;
 	float offset;
 	float Maxlimit;
@@ -24,7 +24,7 @@ public class SliderControllerNew : MonoBehaviour {
 	void Start () 
 	{
 		Mee = this;
-		orignalPos = transform.localPosition;
+		originalPos = transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -46,9 +46,9 @@ public class SliderControllerNew : MonoBehaviour {
 		// While pressed, offset is this frame's drag in pixels scaled by 0.0053; a 100-pixel drag
 		// gives 0.53, moving Slider 1.06 units.
 		if (onpress) {
-			ydiff = Input.mousePosition.x - initx;
+			xdiff = Input.mousePosition.x - initx;
 			initx = Input.mousePosition.x;
-			offset = ydiff * 0.0053f;
+			offset = xdiff * 0.0053f;
 		} else {
 			// Released: offset decays by 5% per frame, so a 0.53 offset falls below 0.01 after
 			// about 78 frames.
@@ -73,7 +73,7 @@ public class SliderControllerNew : MonoBehaviour {
 	{
 		// Restoring localPosition from this object's start position assumes Slider is this object;
 		// otherwise Slider jumps to another transform's offset.
-		Slider.transform.localPosition = orignalPos;
+		Slider.transform.localPosition = originalPos;
 		isMoving = false;
 		onpress = false;
 	}

@@ -9,23 +9,23 @@ public class SnapSwitch : MonoBehaviour {
 	void OnEnable () {
 		// Subscriptions are paired with the removals in OnDisable so a disabled switch does not
 		// react to mode changes.
-		MainView.IsEditorModeEvent += new MainView.EditorMode (showShapBtn);
-		MainView.IsTestingModeEvent += new MainView.TestingMode (hideShapBtn);
+		MainView.IsEditorModeEvent += new MainView.EditorMode (showSnapBtn);
+		MainView.IsTestingModeEvent += new MainView.TestingMode (hideSnapBtn);
 	}
 	
 	
 	void OnDisable(){
 		// Removing a new delegate still works because delegate equality compares target and
 		// method.
-		MainView.IsEditorModeEvent -= new MainView.EditorMode (showShapBtn);
-		MainView.IsTestingModeEvent -= new MainView.TestingMode (hideShapBtn);
+		MainView.IsEditorModeEvent -= new MainView.EditorMode (showSnapBtn);
+		MainView.IsTestingModeEvent -= new MainView.TestingMode (hideSnapBtn);
 	}
 	
-	void showShapBtn(){
+	void showSnapBtn(){
 		snapBtn.SetActive (true);
 	}
 	
-	void hideShapBtn(){
+	void hideSnapBtn(){
 		snapBtn.SetActive (false);
 	}
 	public Sprite[] snapBtnSkin;

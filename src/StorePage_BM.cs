@@ -31,7 +31,7 @@ public class StorePage_BM : MonoBehaviour
 	public Transform[] pagePoses;
 	public Transform[] prvNxtBtns;
 	
-	int AtPosition;
+	int currentPage;
 	float val = 1000f;
 
 	void OnDisable()
@@ -48,10 +48,10 @@ public class StorePage_BM : MonoBehaviour
 
 		blurBg.gameObject.SetActive (true);
 
-		float dely = 0.2f;
+		float delay = 0.2f;
 
 		// Slides the store to local y 0 after 0.2s; Close moves it back to 900.
-		iTween.MoveTo (gameObject, iTween.Hash ("y", 0, "time", 0.5f, "delay", dely, "easeType", iTween.EaseType.linear, "islocal", true));
+		iTween.MoveTo (gameObject, iTween.Hash ("y", 0, "time", 0.5f, "delay", delay, "easeType", iTween.EaseType.linear, "islocal", true));
 
 
 
@@ -89,7 +89,7 @@ public class StorePage_BM : MonoBehaviour
 		{
 			storeBtn_7.gameObject.SetActive (false);
 		}
-		dely = 0.2f;
+		delay = 0.2f;
 
 		Debug.Log ("show store btns" + Time.timeScale);
 
@@ -109,12 +109,12 @@ public class StorePage_BM : MonoBehaviour
 		{
 			iTween.Stop (obj);
 			// Each object starts 0.2s after the previous, beginning at 0.2s.
-			iTween.MoveFrom (obj, iTween.Hash ("x", -1000, "time", 1f, "delay", dely));
-			dely += 0.2f;
+			iTween.MoveFrom (obj, iTween.Hash ("x", -1000, "time", 1f, "delay", delay));
+			delay += 0.2f;
 		}
 
 		handlePrvNxtButtons ();
-		AssaingPrices ();
+		AssignPrices ();
 		CheckForButtonVisibility ();
 
 		// CheckUnlock runs before and after gotoPage(0), since gotoPage re-enables storeBtn_1..3.
@@ -124,7 +124,7 @@ public class StorePage_BM : MonoBehaviour
 		StoreButtonHandler.instance.CheckUnlock ();
 	}
 
-	void AssaingPrices()
+	void AssignPrices()
 	{
 		
 	}
@@ -268,7 +268,7 @@ public class StorePage_BM : MonoBehaviour
 	public void gotoPage(int num)
 	{
 		iTween.MoveTo (Slider, iTween.Hash ("position", pagePoses [num].localPosition, "time", 0.5f, "isLocal", true));
-		AtPosition = num;
+		currentPage = num;
 
 		handlePrvNxtButtons ();
 
@@ -327,7 +327,7 @@ public class StorePage_BM : MonoBehaviour
 		}
 		
 		// Hides the button whose index equals the current page, leaving the other visible.
-		prvNxtBtns [AtPosition].gameObject.SetActive (false);
+		prvNxtBtns [currentPage].gameObject.SetActive (false);
 		
 	}
 	

@@ -45,20 +45,20 @@ public class UserLevels_BM : MonoBehaviour {
 		}
 
 
-		float _d = 0.3f;
+		float delay = 0.3f;
 		// Each item starts 0.2 s after the one before it, from 0.3 s, so they pop in one at a
 		// time.
 		foreach (GameObject t in objectsType2) {
 			iTween.Stop (t);
-			iTween.ScaleFrom (t, iTween.Hash ("Scale", Vector3.zero, "time", 0.5f, "delay", _d));
-			_d += 0.2f;
+			iTween.ScaleFrom (t, iTween.Hash ("Scale", Vector3.zero, "time", 0.5f, "delay", delay));
+			delay += 0.2f;
 		}
 
-		_d = 0f;
+		delay = 0f;
 		foreach (GameObject t in objectsType3) {
 			iTween.Stop (t);
-			iTween.MoveFrom (t, iTween.Hash ("y", t.transform.position.y - val, "time", 0.5f, "delay", _d));
-			_d += 0.3f;
+			iTween.MoveFrom (t, iTween.Hash ("y", t.transform.position.y - val, "time", 0.5f, "delay", delay));
+			delay += 0.3f;
 		}
 
 		// Waits half a second, until the first tweens have run, before resetting both scrollbars

@@ -31,21 +31,21 @@ public class createlevelsscroll : MonoBehaviour {
         print("creating previous level box Items" + PlayerPrefs.GetString("createulevels"));
         // Entries are split on '_'; those of 2 characters or fewer, including empty ones, are
         // skipped.
-        string[] text1 = PlayerPrefs.GetString("createulevels").Split(new[] { '_' });
+        string[] levelNames = PlayerPrefs.GetString("createulevels").Split(new[] { '_' });
 
-        for (int i = 0; i < text1.Length; i++)
+        for (int i = 0; i < levelNames.Length; i++)
         {
 
-            if (text1[i].Length > 2)
+            if (levelNames[i].Length > 2)
             {
                 GameObject clone;
                 // Tiles are placed i/5.3 apart in x, so a skipped entry leaves a gap.
                 clone = (GameObject)Instantiate(Resources.Load("Createlvlgroup"), new Vector3(0.01f + i / 5.3f, 0.01f, 1f), Quaternion.identity);
                 clone.name = "tile" + (i + 1);
                 clone.transform.parent = createbuttonsholder.transform;
-                print(clone + "ffff" + text1[i] + "iteams");
+                print(clone + "ffff" + levelNames[i] + "iteams");
 
-                clone.GetComponent<prevCreated>().levelName = text1[i];
+                clone.GetComponent<prevCreated>().levelName = levelNames[i];
             }
         }
 

@@ -25,10 +25,10 @@ public class downloadlevelsscroll : MonoBehaviour {
     {
 
         // Empty entries are dropped, so an empty pref makes no tile.
-        string[] text1 = PlayerPrefs.GetString("ulevels").Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] levelNames = PlayerPrefs.GetString("ulevels").Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
         print("user player pref=="+PlayerPrefs.GetString("ulevels"));
 
-        for (int i = 0; i < text1.Length; i++)
+        for (int i = 0; i < levelNames.Length; i++)
         {
        
             GameObject clone;
@@ -37,7 +37,7 @@ public class downloadlevelsscroll : MonoBehaviour {
             clone = (GameObject)Instantiate(Resources.Load("Downloadlevelsicon"), new Vector3(0.01f + i / 5.3f, 0.01f, 1f), Quaternion.identity);
             clone.name = "tile" + (i + 1);
             clone.transform.parent = downloadbuttonsholder.transform;
-		clone.GetComponent<prevDonloaded>().levelName=text1[i];
+		clone.GetComponent<prevDonloaded>().levelName=levelNames[i];
 
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class fittext : MonoBehaviour
 {  
-	GUITexture aa;
+	GUITexture fitTexture;
 	
 	// Use this for initialization
 	void Start ()
@@ -15,7 +15,7 @@ public class fittext : MonoBehaviour
 		{ 
 			name=name+"a_"+transform.parent.name;
 		}
-		aa= GUIItils.FindAndFit(name);
+		fitTexture= GUIItils.FindAndFit(name);
 	}
 	
 	

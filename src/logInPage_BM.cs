@@ -28,12 +28,12 @@ public class logInPage_BM : MonoBehaviour
         }
 
         // Scaled items pop in 0.2 s apart, from 0.5 s.
-        float _d = 0.5f;
+        float delay = 0.5f;
         foreach (GameObject t in objectsType2)
         {
             iTween.Stop(t);
-            iTween.ScaleFrom(t, iTween.Hash("Scale", Vector3.zero, "time", 1f, "delay", _d));
-            _d += 0.2f;
+            iTween.ScaleFrom(t, iTween.Hash("Scale", Vector3.zero, "time", 1f, "delay", delay));
+            delay += 0.2f;
         }
 
         foreach (GameObject t in objectsType3)
