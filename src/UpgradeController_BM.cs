@@ -35,14 +35,14 @@ public class UpgradeController_BM : MonoBehaviour
     int[] values2 = { 3, 1, 2, 4, 3, 3, 3, 3, 3, 4, 4 };
     int[] values3 = { 1, 2, 4, 3, 2, 3, 4, 4, 4, 4, 4 };
 
-    string[] names1 = { "Stingray VZR", "Hopper 500 XT", "LT Bumbleray", "Trailblazer II", "Thunderstorm", "Hazelslash", "Blazebird", "Tornado", "Lightning Bolter", "Blizz Ride" };
-    string[] names2 = { "SpeedRay Pack", "Crimson Pack", "Fire Pack", "Dynamo Pack", "Alpha Pack", "Riders Pack", "Millennia Pack", "Esteem Pack", "Trophy Pack", "Ultimate Pack" };
+    string[] bikeNames = { "Stingray VZR", "Hopper 500 XT", "LT Bumbleray", "Trailblazer II", "Thunderstorm", "Hazelslash", "Blazebird", "Tornado", "Lightning Bolter", "Blizz Ride" };
+    string[] packNames = { "SpeedRay Pack", "Crimson Pack", "Fire Pack", "Dynamo Pack", "Alpha Pack", "Riders Pack", "Millennia Pack", "Esteem Pack", "Trophy Pack", "Ultimate Pack" };
 
-    int[] price1 = { 0, 5000, 10000, 20000, 30000, 50000, 75000, 100000, 125000, 1500000 };
-    int[] price2 = { 0, 200, 400, 600, 700, 800, 900, 900, 1000, 1000 };
-    int[] price3 = { 0, 100, 200, 250, 300, 300, 350, 400, 600, 650 };
-    int[] price4 = { 0, 100, 200, 300, 400, 500, 550, 650, 700, 800 };
-    int[] price5 = { 0, 5000, 10000, 20000, 30000, 50000, 75000, 100000, 125000, 1500000 };
+    int[] bikePrices = { 0, 5000, 10000, 20000, 30000, 50000, 75000, 100000, 125000, 1500000 };
+    int[] jerseyPrices = { 0, 200, 400, 600, 700, 800, 900, 900, 1000, 1000 };
+    int[] helmetPrices = { 0, 100, 200, 250, 300, 300, 350, 400, 600, 650 };
+    int[] pantsPrices = { 0, 100, 200, 300, 400, 500, 550, 650, 700, 800 };
+    int[] packPrices = { 0, 5000, 10000, 20000, 30000, 50000, 75000, 100000, 125000, 1500000 };
 
     public TypeSkins[] buttonSkins;
     [System.Serializable]
@@ -291,27 +291,27 @@ public class UpgradeController_BM : MonoBehaviour
     public int ShowLastBike ()
     {
         Debug.Log("ShowLastBike");
-        // The bikes' locks are read into a local, leaving the current category's in itemsLocksStatus.
-        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
-       int _val = 0;
-        int _lastIndex = 0;
+        // The bikes' locks are read into bikeLocks, leaving the current category's in itemsLocksStatus.
+        int[] bikeLocks = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+       int unlockedCount = 0;
+        int lastUnlockedIndex = 0;
        
-       for(int i=0;i<itemsLocksStatus.Length;i++)
+       for(int i=0;i<bikeLocks.Length;i++)
             {
-            if(itemsLocksStatus[i] == 0)
+            if(bikeLocks[i] == 0)
             {
-                _lastIndex = i;
-                _val++;
+                lastUnlockedIndex = i;
+                unlockedCount++;
             }
         }
 
-        if(_val>=9)
+        if(unlockedCount>=9)
         {
             PlayerPrefs.SetString(PlayerPrefManager.AllbikesDone, "true");
             StoreButtonHandler.instance.CheckUnlock();
         }
 
-        return (_lastIndex + 1);  
+        return (lastUnlockedIndex + 1);  
     }
     //--- lock and unlock functions
     public void checkLokStatsAndShowPrices(int index)
@@ -338,11 +338,11 @@ public class UpgradeController_BM : MonoBehaviour
             // The video count for item 2 is stored under "Bike_2". It is compared with
             // array_iwatchVideoCount[1], and the difference shows how many videos are left, for
             // example 3 required minus 1 watched leaves "2".
-            int j = PlayerPrefs.GetInt("Bike_" + index);
-            mtext_videoCount.text = (array_iwatchVideoCount[index - 1] - j).ToString();
+            int watched = PlayerPrefs.GetInt("Bike_" + index);
+            mtext_videoCount.text = (array_iwatchVideoCount[index - 1] - watched).ToString();
             // Continue is shown when enough videos have been watched or the stored lock is already
             // 0. Either condition unlocks the item.
-            if (j >= array_iwatchVideoCount[index - 1] || itemsLocksStatus[index - 1] == 0)
+            if (watched >= array_iwatchVideoCount[index - 1] || itemsLocksStatus[index - 1] == 0)
             {
                 playButton.image.overrideSprite = plyButtonsSkins[0];
                 itemPriceTxt.text = string.Empty;
@@ -399,7 +399,7 @@ public class UpgradeController_BM : MonoBehaviour
 
         // This is a separate if rather than an else-if, so only items 4 and up take the coin-price
         // path. Both price labels show the same number for the current category, for example the
-        // bike index 5 reads price1[4] = 30000.
+        // bike index 5 reads bikePrices[4] = 30000.
         if (index >= 4)
         {
             ConnectTxtImg.gameObject.SetActive(false);
@@ -551,14 +551,14 @@ public class UpgradeController_BM : MonoBehaviour
                 PlayerPrefs.SetInt("Bike_" + (currentItemSelectedIndex), 0);
             }
 
-            int j = PlayerPrefs.GetInt("Bike_" + currentItemSelectedIndex);
-            j+=1;
-            PlayerPrefs.SetInt("Bike_" + (currentItemSelectedIndex), j);
-            Debug.Log("Count of video: " + j + " Videos to Watch: " + array_iwatchVideoCount[currentItemSelectedIndex - 1]);
+            int watched = PlayerPrefs.GetInt("Bike_" + currentItemSelectedIndex);
+            watched+=1;
+            PlayerPrefs.SetInt("Bike_" + (currentItemSelectedIndex), watched);
+            Debug.Log("Count of video: " + watched + " Videos to Watch: " + array_iwatchVideoCount[currentItemSelectedIndex - 1]);
 
             // The item unlocks once the watched count reaches the required count, and the
             // remaining counter can go below zero if more videos are watched after that.
-            if (j >= array_iwatchVideoCount[currentItemSelectedIndex - 1])
+            if (watched >= array_iwatchVideoCount[currentItemSelectedIndex - 1])
             {
                 itemsLocksStatus[currentItemSelectedIndex - 1] = 0;
                 PlayerPrefManager.setIntArrayVal(getCurrentCategoryKey(), itemsLocksStatus);
@@ -575,7 +575,7 @@ public class UpgradeController_BM : MonoBehaviour
 
             // This updates the remaining-video label whether or not the item unlocked on this
             // watch.
-            mtext_videoCount.text = (array_iwatchVideoCount[currentItemSelectedIndex - 1] - j).ToString();
+            mtext_videoCount.text = (array_iwatchVideoCount[currentItemSelectedIndex - 1] - watched).ToString();
         }
     }
 
@@ -600,15 +600,15 @@ public class UpgradeController_BM : MonoBehaviour
 
     public void unlockAll_bikeyes()
     {
-        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        int[] bikeLocks = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
         PlayerPrefs.SetString(PlayerPrefManager.AllbikesDone, "true");
 
         // Slots 0 to 8 are unlocked, and the array is saved and the display refreshed on every
         // pass, ending with item 9 shown.
         for (int i = 1; i < 10; i++)
         {
-            itemsLocksStatus[i - 1] = 0;
-            PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
+            bikeLocks[i - 1] = 0;
+            PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeLocks);
 
             checkLokStatsAndShowPrices(i);
         }
@@ -617,14 +617,14 @@ public class UpgradeController_BM : MonoBehaviour
     public void buy2ndBike()
     {
         BuyAlert.SetActive(false);
-        int[] itemsLocksStatus = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        int[] bikeLocks = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
 
         // Slot 1 is item 2, the video-unlock bike, and it is unlocked here without any video
         // count.
-        itemsLocksStatus[1] = 0;
-        PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
+        bikeLocks[1] = 0;
+        PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeLocks);
 
-        Debug.Log("  aft Val" + itemsLocksStatus[1]);
+        Debug.Log("  aft Val" + bikeLocks[1]);
 
         checkLokStatsAndShowPrices(2);
 
@@ -687,22 +687,22 @@ public class UpgradeController_BM : MonoBehaviour
         return key;
     }
 
-    void UpdateSpecs(int numm, int type)
+    void UpdateSpecs(int numb, int type)
     {
         // The stat tables are indexed by item number directly, not numb-1, so they hold 11 entries
         // for items 1 to 10. Each value picks a sprite from specsSkins.
-        specsArray[0].overrideSprite = specsSkins[values[numm]];
-        specsArray[1].overrideSprite = specsSkins[values2[numm]];
-        specsArray[2].overrideSprite = specsSkins[values3[numm]];
+        specsArray[0].overrideSprite = specsSkins[values[numb]];
+        specsArray[1].overrideSprite = specsSkins[values2[numb]];
+        specsArray[2].overrideSprite = specsSkins[values3[numb]];
 
         if (type == 1)
         {
             // The name arrays are 0-based, so item numb uses numb-1.
-            _NameTxt.text = names1[numm - 1];
+            _NameTxt.text = bikeNames[numb - 1];
         }
         else
         {
-            _NameTxt.text = names2[numm - 1];
+            _NameTxt.text = packNames[numb - 1];
 
         }
     }
@@ -716,37 +716,37 @@ public class UpgradeController_BM : MonoBehaviour
         int index = 0;
         //bike  prices
         priceDetailsList[index].price = new int[10];
-        for (int j = 0; j < price1.Length; j++)
+        for (int j = 0; j < bikePrices.Length; j++)
         {
-            priceDetailsList[index].price[j] = price1[j];
+            priceDetailsList[index].price[j] = bikePrices[j];
         }
         //jersey  prices
         index++;
         priceDetailsList[index].price = new int[10];
-        for (int j = 0; j < price2.Length; j++)
+        for (int j = 0; j < jerseyPrices.Length; j++)
         {
-            priceDetailsList[index].price[j] = price2[j];
+            priceDetailsList[index].price[j] = jerseyPrices[j];
         }
         //helmet  prices
         index++;
         priceDetailsList[index].price = new int[10];
-        for (int j = 0; j < price3.Length; j++)
+        for (int j = 0; j < helmetPrices.Length; j++)
         {
-            priceDetailsList[index].price[j] = price3[j];
+            priceDetailsList[index].price[j] = helmetPrices[j];
         }
         //pants prices
         index++;
-        priceDetailsList[3].price = new int[10];
-        for (int j = 0; j < price4.Length; j++)
+        priceDetailsList[index].price = new int[10];
+        for (int j = 0; j < pantsPrices.Length; j++)
         {
-            priceDetailsList[3].price[j] = price4[j];
+            priceDetailsList[index].price[j] = pantsPrices[j];
         }
         //pack prices
         index++;
-        priceDetailsList[4].price = new int[10];
-        for (int j = 0; j < price5.Length; j++)
+        priceDetailsList[index].price = new int[10];
+        for (int j = 0; j < packPrices.Length; j++)
         {
-            priceDetailsList[4].price[j] = price5[j];
+            priceDetailsList[index].price[j] = packPrices[j];
         }
 
     }

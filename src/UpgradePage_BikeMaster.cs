@@ -96,10 +96,6 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
 		gameObject.SetActive (false);
 
 		bikeObjectRef.GetComponent<ObjectOrbitRotator> ().enabled = false;
-		// temp is a copy of the local position and is never written back, so the bike's height
-		// does not change here.
-		Vector3 temp = bikeObjectRef.transform.localPosition;
-		temp.y = 0.07f;
 		set1.SetActive (true);
 		set2.SetActive (false);
 	}
@@ -123,8 +119,6 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
 		menuScriptRef.menuSet.SetActive (true);
 
 		bikeObjectRef.GetComponent<ObjectOrbitRotator> ().enabled = true;
-		Vector3 temp = bikeObjectRef.transform.localPosition;
-		temp.y = 0.8f;
 		set1.SetActive (false);
 		set2.SetActive (true);
 
@@ -162,30 +156,30 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
     /// </summary>
     private bool CheckBikeUnlocks()
     {
-        bool tempVal = true;
+        bool allUnlocked = true;
 
         // A value of 0 in a slot is what UnlockBikes writes when it unlocks everything.
-        int[] bikeUnlockVal = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        int[] bikeLocks = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
 
-        for (int i = 1; i < bikeUnlockVal.Length; i++)
+        for (int i = 1; i < bikeLocks.Length; i++)
         {
-            if (bikeUnlockVal[i - 1] == 0)
+            if (bikeLocks[i - 1] == 0)
             {
-                if (tempVal)
+                if (allUnlocked)
                 {
-                    tempVal = true;
+                    allUnlocked = true;
                 }
 
-                bikeUnlockVal[i - 1] = 0;
-                PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeUnlockVal);
+                bikeLocks[i - 1] = 0;
+                PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeLocks);
             }
             else
             {
-                tempVal = false;
+                allUnlocked = false;
             }
         }
 
-        return tempVal;
+        return allUnlocked;
     }
 
     public void StoreUnlockBikes()
@@ -199,12 +193,12 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
 	{
         Debug.Log("unlock bikesss ");
 
-        int[] bikeUnlockVal = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
+        int[] bikeLocks = PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 1, 10);
         // Loops over slots 0 to 8; index 9 is left as it is.
         for (int i = 1; i < 10; i++)
         {
-            bikeUnlockVal[i - 1] = 0;
-            PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeUnlockVal);
+            bikeLocks[i - 1] = 0;
+            PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, bikeLocks);
         }
 
         PlayerPrefs.SetString(PlayerPrefManager.AllbikesDone, "true");
@@ -269,7 +263,7 @@ public class UpgradePage_BikeMaster : MonoBehaviour {
 
 		} else if (i == 3) {
 		
-			targPos = pantCamPos.transform.position;
+			targPos = pantCamPos.position;
 			targRotation = pantCamPos.rotation.eulerAngles;
 
 		} else {
