@@ -15,7 +15,7 @@ public class Levelcomplete : MonoBehaviour
     /// Createnew and Replay buttons reset it to 0 so the next level complete scales and captures
     /// again.
     /// </summary>
-    static  int i = 0;
+    static  int setupCount = 0;
 
     static int Publishcount = 0;
     static float Finalminutes = 0;
@@ -56,11 +56,11 @@ public class Levelcomplete : MonoBehaviour
         {
             child.GetComponent<GUITexture>().enabled = true;
         }
-        // Runs only while i is 0, so the pixel insets are rescaled once and not shrunk again on
-        // each Start.
-        if (i == 0)
+        // Runs only while setupCount is 0, so the pixel insets are rescaled once and not shrunk
+        // again on each Start.
+        if (setupCount == 0)
         {
-            i++;
+            setupCount++;
             foreach (Transform child in transform)
             {
                 // Each texture's inset is recomputed against a 1280x720 reference, and both sides
@@ -99,9 +99,9 @@ public class Levelcomplete : MonoBehaviour
         NewlevelscoreGui = Resources.Load("Publish/NewlevelscoreGui") as Texture2D;
         Editlevel = Resources.Load("Publish/Editlevel") as Texture2D;
 
-        GameObject.Find("Fb").GetComponent<GUITexture>().texture = Publish as Texture;
-        GameObject.Find("LevelscoreGui").GetComponent<GUITexture>().texture = NewlevelscoreGui as Texture;
-        GameObject.Find("Next").GetComponent<GUITexture>().texture = Editlevel as Texture;
+        GameObject.Find("Fb").GetComponent<GUITexture>().texture = Publish;
+        GameObject.Find("LevelscoreGui").GetComponent<GUITexture>().texture = NewlevelscoreGui;
+        GameObject.Find("Next").GetComponent<GUITexture>().texture = Editlevel;
         
 
         w = Screen.width; h = Screen.height;
@@ -185,7 +185,7 @@ public class Levelcomplete : MonoBehaviour
         // adds 2250.
         cashtoassign = PlayerPrefs.GetInt(gameEnum.Earnedcash) + (int.Parse(GameObject.Find("Totallevelscore").GetComponent<GUIText>().text) /2);
 
-        PlayerPrefs.SetInt(gameEnum.Earnedcash, int.Parse(cashtoassign.ToString()));
+        PlayerPrefs.SetInt(gameEnum.Earnedcash, cashtoassign);
         GameObject.Find("Cash").GetComponent<GUIText>().text = (PlayerPrefs.GetInt(gameEnum.Earnedcash)).ToString();
         print("scr" + (Screen.height / 5));
 
@@ -237,7 +237,7 @@ public class Levelcomplete : MonoBehaviour
                 hidebutton = false;
                 BodyTriggerCs.Islevelcompleted = false;
                 BodyTriggerCs.EditorlevelComplete = false;
-            i = 0;
+            setupCount = 0;
         }
         if (GameObject.Find("Share").GetComponent<GUITexture>().GetScreenRect().Contains(pos))
         {
@@ -248,7 +248,7 @@ public class Levelcomplete : MonoBehaviour
             Application.LoadLevel("Menu");
             Menu.Iscreatenew = true;
             Menu.islevelcomplete = false;
-            i = 0;
+            setupCount = 0;
         }
         if (GameObject.Find("Replay").GetComponent<GUITexture>().GetScreenRect().Contains(pos))
         {
@@ -257,7 +257,7 @@ public class Levelcomplete : MonoBehaviour
             Leveleditreplay();
             hidebutton = false;
             BodyTriggerCs.Islevelcompleted = false;
-            i = 0;
+            setupCount = 0;
         }
         if (GameObject.Find("Selectbutton").GetComponent<GUITexture>().GetScreenRect().Contains(pos))
         {

@@ -29,22 +29,20 @@ public class LevelsManager : MonoBehaviour
         if (Menu_BikeMaster.IsMultiPlayer)
         {
             // Race length is the horizontal gap from the start position to the level's finish
-            // trigger. It relies on gob being set by instantiateLevels before Start runs.
-            BikeUpgrade.Instance.FinalPosition = gob.GetComponentInChildren<LevelFinishTrigger>().transform.position;
+            // trigger. It relies on levelObject being set by instantiateLevels before Start runs.
+            BikeUpgrade.Instance.FinalPosition = levelObject.GetComponentInChildren<LevelFinishTrigger>().transform.position;
             BikeUpgrade.Instance.distance = Mathf.Abs(BikeUpgrade.Instance.StartPosition.x - BikeUpgrade.Instance.FinalPosition.x);
             Debug.Log(" multiplayer Distance is " + BikeUpgrade.Instance.distance);
         }
     }
 
-    GameObject gob;
+    GameObject levelObject;
 
 
 
     public static string GetThemeFrmLvl(int lvl)
     {
-        string level_line = string.Empty;
-
-        return level_line;
+        return string.Empty;
 
     }
 
@@ -65,7 +63,7 @@ public class LevelsManager : MonoBehaviour
             case 1:
                 print("GOT NO:" + levelToLoad);
                 print("SC:a " + levels[levelToLoad]);
-                gob = (GameObject)Instantiate(levels[levelToLoad]);
+                levelObject = Instantiate(levels[levelToLoad]);
                 RenderSettings.skybox = WorldSky[0];
                 RenderSettings.fog = false;
 
@@ -74,28 +72,28 @@ public class LevelsManager : MonoBehaviour
             case 2:
                 print("GOT NO:" + levelToLoad);
                 print("SC:b " + levels_w2[levelToLoad]);
-                gob = (GameObject)Instantiate(levels_w2[levelToLoad]);
+                levelObject = Instantiate(levels_w2[levelToLoad]);
                 RenderSettings.skybox = WorldSky[1];
                 
                 Level_obj[1].SetActive(true);
                 
                 break;
             case 3:
-                gob = (GameObject)Instantiate(MultiPlayerWorldList[0].Levels[levelToLoad].Level);
+                levelObject = Instantiate(MultiPlayerWorldList[0].Levels[levelToLoad].Level);
                 RenderSettings.skybox = MultiPlayerWorldList[0].Levels[levelToLoad].SkyBox;
 
                 Level_obj[0].SetActive(true);
                 RenderSettings.fog = false;
                 break;
             case 4:
-                gob = (GameObject)Instantiate(MultiPlayerWorldList[1].Levels[levelToLoad].Level);
+                levelObject = Instantiate(MultiPlayerWorldList[1].Levels[levelToLoad].Level);
                 RenderSettings.skybox = MultiPlayerWorldList[1].Levels[levelToLoad].SkyBox;
 
                 Level_obj[0].SetActive(true);
                 RenderSettings.fog = false;
                 break;
             case 5:
-                gob = (GameObject)Instantiate(MultiPlayerWorldList[2].Levels[levelToLoad].Level);
+                levelObject = Instantiate(MultiPlayerWorldList[2].Levels[levelToLoad].Level);
                 RenderSettings.skybox = MultiPlayerWorldList[2].Levels[levelToLoad].SkyBox;
 
                 Level_obj[0].SetActive(true);
@@ -106,7 +104,7 @@ public class LevelsManager : MonoBehaviour
 
         // This overrides every skybox set in the switch. The instantiated level must have a
         // themeDayNight component.
-        if (gob.GetComponent<themeDayNight>().dayTheme)
+        if (levelObject.GetComponent<themeDayNight>().dayTheme)
         {
             RenderSettings.skybox = DaySky;
         }

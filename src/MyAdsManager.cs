@@ -198,7 +198,7 @@ public class MyAdsManager : MonoBehaviour {
 	#region Score Push...............
 
 	public void Push_LB(int score){
-        PlayGameServicesHandler.Instance.PushScoreToLeaderBoard ((long)score);
+        PlayGameServicesHandler.Instance.PushScoreToLeaderBoard (score);
 
         print ("Score Push Here");
 	}

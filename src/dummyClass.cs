@@ -20,7 +20,7 @@ public  class dummyClass : MonoBehaviour
 	/// </summary>
 	public decimal FindDifference (Int32 nr1, Int32 nr2)
 	{
-		return (decimal)Mathf.Abs (nr1 - nr2);
+		return Mathf.Abs (nr1 - nr2);
 	}
 
 	

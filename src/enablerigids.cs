@@ -29,7 +29,7 @@ public class enablerigids : MonoBehaviour {
     yield return new WaitForSeconds(1f);
     foreach (Transform t in blastobj)
     {
-        GameObject clone = (GameObject)Instantiate(blasteffect.gameObject, t.transform.position, t.transform.rotation);
+        GameObject clone = (GameObject)Instantiate(blasteffect.gameObject, t.position, t.rotation);
         Destroy(clone, 1f);
         // Adding a second Rigidbody fails if the child already has one, e.g. when the blast fires
         // twice.

@@ -22,7 +22,7 @@ public class keyCollected : MonoBehaviour {
             {
                 SoundManager.obj.PlaySource2Clip(5, 0.0f);
             }
-				GameObject effect = Instantiate(particleEffect)as GameObject;
+				GameObject effect = Instantiate(particleEffect);
 				effect.transform.position=gameObject.transform.position;
 
             // Deactivated rather than destroyed, so the particle object it spawned stays behind.

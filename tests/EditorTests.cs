@@ -24,8 +24,8 @@ public class EditorTests
 	static void Reset()
 	{
 		Scene.Reset();
-		foreach (var n in "levelCompleteEvent levelFailEvent i".Split(' '))
-			(F(n, typeof(LevelEditorController)) ?? F(n)).SetValue(null, n == "i" ? 0 : null);
+		foreach (var n in "levelCompleteEvent levelFailEvent setupCount".Split(' '))
+			(F(n, typeof(LevelEditorController)) ?? F(n)).SetValue(null, n == "setupCount" ? 0 : null);
 		Tutorialhelp.HelpMode = Menu.Iscreatenew = false;
 		Tutorialhelp.Helpcount = AllMenuController_BikeMaster.startwithPage = 0;
 		StaticVariables._SceneToLoad = log = "";
@@ -229,7 +229,7 @@ public class EditorTests
 		Run(1);
 		bool re = b == "Replay", back = re || b == "Next";
 		Equal(scene, Application.loadedLevelName);
-		Equal(i, Val("i"));
+		Equal(i, Val("setupCount"));
 		Equal(b == "Createnew", Menu.Iscreatenew && !Menu.islevelcomplete);
 		Equal(b == "Terms" || b == "Createnew", BodyTriggerCs.Islevelcompleted && BodyTriggerCs.EditorlevelComplete);
 		Equal(back, !lc.GetComponent<Levelcomplete>() && MainView.nowinTestMode == re && Tex("Ctl").enabled && Tex("Home").enabled == re
