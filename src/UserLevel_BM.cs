@@ -17,17 +17,17 @@ public class UserLevel_BM : MonoBehaviour
 
 	public GameObject tick;
 	 
-	public void  TimeMsg(LVO voo)
+	public void  TimeMsg(LVO level)
 	{
-		Code.text=string.Empty+voo.levelname;
-		levelNameString=voo.levelname;
+		Code.text=string.Empty+level.levelname;
+		levelNameString=level.levelname;
 		
-		Name.text=voo.uname;
-		totalPlays.text="Plays   "+voo.played;
+		Name.text=level.uname;
+		totalPlays.text="Plays   "+level.played;
 
 		// Plain substring test, so a name that is part of a longer played name also shows the
 		// tick.
-		if(PlayerPrefs.GetString("iplayedtheselevels",string.Empty).Contains(voo.levelname))
+		if(PlayerPrefs.GetString("iplayedtheselevels",string.Empty).Contains(level.levelname))
 		{
 			tick.SetActive(true);
 		} 

@@ -15,7 +15,7 @@ public Transform hero;
 	void Update () {
 	
 	}
-void OnTriggerEnter(Collider hero)
+void OnTriggerEnter(Collider other)
 {print("arj");
 	}
 }
